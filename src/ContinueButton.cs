@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class ContinueButton : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+	
+	private void OnClick()
+	{
+		LevelBusiness lb = new LevelBusiness();
+		if(MasterController.instance.sublevel >= lb.GetSubLevelCount(MasterController.instance.CurrentLevel) - 1)
+		{
+			MasterController.instance.CurrentLevel++;
+			Application.LoadLevelAsync(3);
+		}
+		else
+		{
+			MasterController.instance.sublevel++;
+			Application.LoadLevelAsync(2);
+		}
+	}
+}

@@ -69,6 +69,7 @@ public class MasterController : MonoBehaviour {
 				// Advances by one interval rather than to now, so after 3 intervals (3600 s at
 				// 1200 s each) offline, 3 lives come back on successive frames.
 				TimeLifeMissing = LifeRegenInterval + TimeLifeMissing;
+				PlayerPrefs.SetFloat("LifeRegenTime",(float)TimeLifeMissing);
 				Life++;
 			}
 		}

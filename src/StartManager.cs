@@ -46,6 +46,7 @@ public class StartManager : MonoBehaviour {
 			updaterFailed.SetActive(false);
 		} else {
 			if (PlayerPrefs.HasKey("questions")) {
+				QuestionManager.questions = PlayerPrefs.GetString("questions").Split(new string[]{"\\1"},System.StringSplitOptions.None);
 				updatePanel.SetActive(false);
 				friendButton.SetActive(true);
 				playButton.SetActive(true);

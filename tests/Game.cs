@@ -30,6 +30,14 @@ static class Game
 		return Player.Settle();
 	}
 
+	// Launches offline from a clean state with Question and the given prefs stored.
+	public static string LaunchStored(params string[] prefs)
+	{
+		Fresh(prefs);
+		PlayerPrefs.SetString("questions", Question);
+		return Launch();
+	}
+
 	public static string Do(params string[] commands)
 	{
 		string screen = null;

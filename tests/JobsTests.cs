@@ -16,8 +16,7 @@ public class JobsTests
 	public void LaunchReadsTheSavedProgressIntoOneControllerThatLivesAcrossScenes()
 	{
 		double stamp = Math.Round(Game.Now());
-		Game.Fresh("questions", Game.Question, "CurrentLevel", "4", "Life", "6", "LifeRegenTime", stamp.ToString());
-		Game.Launch();
+		Game.LaunchStored("CurrentLevel", "4", "Life", "6", "LifeRegenTime", stamp.ToString());
 		MasterController master = MasterController.instance;
 		Assert.Equal(new double[] { 4, 6, (float)stamp }, new double[] { master.CurrentLevel, master.Life, master.TimeLifeMissing });
 		Game.Do("click PlayButton", "back", "click PlayButton");
@@ -72,24 +71,21 @@ public class JobsTests
 	{
 		Game.Fresh();
 		Assert.Equal("START\n  UpdaterFailed colour 255,255,255\n", Game.Launch());
-		Game.Fresh("questions", Game.Question);
-		Assert.Equal(Menu, Game.Launch());
+		Assert.Equal(Menu, Game.LaunchStored());
 		Assert.Contains("question \"Capital of Italy?\"", Game.Do("click PlayButton", "click Button", "click Play"));
 	}
 
 	[Fact]
 	public void PlayOpensTheMap()
 	{
-		Game.Fresh("questions", Game.Question);
-		Game.Launch();
+		Game.LaunchStored();
 		Assert.StartsWith("MAP\n", Game.Do("click PlayButton"));
 	}
 
 	[Fact]
 	public void TheMapScrollsToTheCurrentLevelAndShowsItsMarkersAndLabels()
 	{
-		Game.Fresh("questions", Game.Question, "CurrentLevel", "3", "Life", "7");
-		Game.Launch();
+		Game.LaunchStored("CurrentLevel", "3", "Life", "7");
 		Assert.Equal("MAP\n  Background colour 255,255,255\n  position2 \"2\" colour 255,139,139\n  position3 \"3\" colour 168,255,167\n"
 			+ "  position4 \"4\" colour 168,255,167\n  Button [tap]\n  Level \"Level 3\"\n  Lives \"7\"\n  Sublevels \"5\"\n"
 			+ "  viewport rect 0, 0, 1, 0.875\n", Game.Do("click PlayButton"));
@@ -101,8 +97,7 @@ public class JobsTests
 	[Fact]
 	public void TheLevelButtonOpensTheConfirmationWhoseCancelHidesItAndPlayStartsAtTheFirstSublevel()
 	{
-		Game.Fresh("questions", Game.Question);
-		Game.Launch();
+		Game.LaunchStored();
 		Assert.Contains("Cancel [tap]", Game.Do("click PlayButton", "click Button"));
 		Assert.DoesNotContain("ConfirmationWindow", Game.Do("click Cancel"));
 		MasterController.instance.sublevel = 2;
@@ -112,8 +107,7 @@ public class JobsTests
 	[Fact]
 	public void AQuestionCountsDownFifteenSecondsAndTheTimeoutFailsWithoutCostingALife()
 	{
-		Game.Fresh("questions", Game.Question);
-		Game.Launch();
+		Game.LaunchStored();
 		Assert.Equal("GAME\n  category \"Geography\"\n  sublevel \"0/3\"\n  timeleft \"15\"\n  question \"Capital of Italy?\"\n"
 			+ "  button1 \"Paris\" [tap]\n  button2 \"Rome\" [tap]\n  button3 \"Madrid\" [tap]\n", Game.Do("click PlayButton", "click Button", "click Play"));
 		Assert.Contains("timeleft \"1\"", Game.Do("wait 14"));
@@ -124,8 +118,7 @@ public class JobsTests
 	[Fact]
 	public void TheRightAnswerShowsTheOKWindowAndStopsTheClockAndAWrongOneCostsALife()
 	{
-		Game.Fresh("questions", Game.Question);
-		Game.Launch();
+		Game.LaunchStored();
 		string screen = Game.Do("click PlayButton", "click Button", "click Play", "click button2", "wait 20", "click button1");
 		Assert.Contains("OKWindow colour 255,255,255\n  Continue [tap]", screen);
 		Assert.Contains("timeleft \"15\"", screen);
@@ -137,8 +130,7 @@ public class JobsTests
 	[Fact]
 	public void ContinueBringsTheNextSublevelAndAfterTheLastRaisesTheLevel()
 	{
-		Game.Fresh("questions", Game.Question);
-		Game.Launch();
+		Game.LaunchStored();
 		Assert.Contains("sublevel \"1/3\"", Game.Do("click PlayButton", "click Button", "click Play", "click button2", "click Continue"));
 		Assert.StartsWith("ENDGAME", Game.Do("click button2", "click Continue", "click button2", "click Continue"));
 		Assert.Equal(2, MasterController.instance.CurrentLevel);
@@ -147,8 +139,7 @@ public class JobsTests
 	[Fact]
 	public void TheEndOfLevelCongratulatesSavesTheNewLevelAndNextOpensTheMap()
 	{
-		Game.Fresh("questions", Game.Question);
-		Game.Launch();
+		Game.LaunchStored();
 		Game.Do("click PlayButton", "click Button", "click Play");
 		MasterController.instance.sublevel = 2;
 		Assert.Contains("congratmessage \"Congratulation, you completed level 1\"", Game.Do("click button2", "click Continue"));
@@ -159,8 +150,7 @@ public class JobsTests
 	[Fact]
 	public void FailingShowsTheAnswerRetryReplaysQuitOpensTheMapAndRetryIsHiddenWithoutLives()
 	{
-		Game.Fresh("questions", Game.Question, "Life", "2");
-		Game.Launch();
+		Game.LaunchStored("Life", "2");
 		Assert.Equal("FAILED\n  message \"You failed!\"\n  answer \"The answer was : Rome\"\n  description \"Rome has been the capital since 1871.\"\n"
 			+ "  retrylevelbutton [tap]\n  quitbutton [tap]\n", Game.Do("click PlayButton", "click Button", "click Play", "click button1"));
 		Assert.StartsWith("GAME", Game.Do("click retrylevelbutton"));
@@ -171,8 +161,7 @@ public class JobsTests
 	[Fact]
 	public void WithoutLivesPlayOpensTheOutOfLifeScreenWhereBuyingStaysUnpaidUntilASuccess()
 	{
-		Game.Fresh("questions", Game.Question, "Life", "0");
-		Game.Launch();
+		Game.LaunchStored("Life", "0");
 		Assert.Equal("OUTOFLIFE\n  BuyButton [tap]\n  BackButton [tap]\n", Game.Do("click PlayButton", "click Button", "click Play"));
 		Assert.StartsWith("OUTOFLIFE", Game.Do("click BuyButton"));
 		Assert.Equal(0, MasterController.instance.Life);
@@ -185,8 +174,7 @@ public class JobsTests
 	[Fact]
 	public void TheBackKeyQuitsFromStartGoesFromTheMapToStartAndFromEveryOtherScreenToTheMap()
 	{
-		Game.Fresh("questions", Game.Question);
-		Game.Launch();
+		Game.LaunchStored();
 		Assert.Equal(Menu, Game.Do("click PlayButton", "back"));
 		Assert.StartsWith("MAP", Game.Do("click PlayButton", "click Button", "click Play", "back"));
 		Assert.StartsWith("MAP", Game.Do("click Button", "click Play", "click button1", "back"));
@@ -201,8 +189,7 @@ public class JobsTests
 	[Fact]
 	public void TheLivesLabelFollowsALossAndALifeComingBackUpToTheMaximum()
 	{
-		Game.Fresh("questions", Game.Question);
-		Game.Launch();
+		Game.LaunchStored();
 		Assert.Contains("Lives \"9\"", Game.Do("click PlayButton", "click Button", "click Play", "click button1", "click quitbutton"));
 		MasterController.instance.TimeLifeMissing -= 3 * MasterController.instance.LifeRegenInterval;
 		Assert.Contains("Lives \"10\"", Game.Do("wait 5"));

@@ -28,6 +28,7 @@ public static class Player
 	public static string Command(string line)
 	{
 		string[] words = line.Trim().Split(new char[] { ' ' }, 2);
+		float seconds;
 		if (words[0] == "click" && words.Length == 2) {
 			GameObject target = GameObject.Find(words[1]);
 			if (target == null || !Shown(target)) {
@@ -38,8 +39,8 @@ public static class Player
 			Engine.escapeDown = true;
 			Engine.Step(0);
 			Engine.escapeDown = false;
-		} else if (words[0] == "wait" && words.Length == 2) {
-			for (float left = float.Parse(words[1]); left > 0; left -= 1) {
+		} else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], out seconds)) {
+			for (float left = seconds; left > 0; left -= 1) {
 				Engine.Step(Math.Min(left, 1));
 			}
 		} else {

@@ -17,11 +17,10 @@ public static class Player
 		}
 	}
 
-	// The engine's start: the one controller, then the start scene at the end of the first frame.
+	// The engine's start: the start scene at the end of the first frame.
 	public static void Launch()
 	{
 		Engine.sceneBuilder = Build;
-		new GameObject("MasterController").AddComponent<MasterController>();
 		Application.LoadLevelAsync((int)SceneMap.START);
 	}
 
@@ -102,6 +101,8 @@ public static class Player
 	// Each scene is a root holding Camera/Anchor/Panel; the camera is the main one.
 	static void Build(int level)
 	{
+		// The start scene holds the controller, made first so that its Start runs before the scene's others.
+		if (level == (int)SceneMap.START) new GameObject("MasterController").AddComponent<MasterController>();
 		GameObject root = new GameObject(((SceneMap)level).ToString());
 		GameObject cam = Make("Camera", root, 0, 0);
 		Camera.main = cam.AddComponent<Camera>();

@@ -58,7 +58,9 @@ public class GameController : MonoBehaviour
 		if(timeleftbeforelose < 1)
 		{
 			Debug.Log("LOST");
+			OKwindow = true;
 			Application.LoadLevelAsync(4);
+			MasterController.instance.Life--;
 		}
 	}
 
@@ -76,6 +78,8 @@ public class GameController : MonoBehaviour
 		}
 		else
 		{
+			// As after a timeout, no further answer or countdown until the failed screen loads.
+			OKwindow = true;
 			Application.LoadLevelAsync(4);
 			// decrease lives
 			MasterController.instance.Life--;

@@ -10,8 +10,12 @@ public class LevelDisplay : MonoBehaviour {
 	void Start () {
 		label = transform.GetComponent<UILabel>();
 		label.text = "Level "+MasterController.instance.CurrentLevel+"";
-		// The subscription is never removed, so the handler stays on the persistent controller.
+		// Removed at destroy, as the persistent controller outlives this label.
 		MasterController.instance.OnLevelChange += this.LevelChange;
+	}
+
+	void OnDestroy () {
+		MasterController.instance.OnLevelChange -= this.LevelChange;
 	}
 	
 	

@@ -14,6 +14,11 @@ public class LifeScore : MonoBehaviour {
 		MasterController.instance.OnWinLife += LifeChange;
 		MasterController.instance.OnLoseLife += LifeChange;
 	}
+
+	void OnDestroy () {
+		MasterController.instance.OnWinLife -= LifeChange;
+		MasterController.instance.OnLoseLife -= LifeChange;
+	}
 	
 	
 	void Update () {

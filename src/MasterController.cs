@@ -6,6 +6,11 @@ public class MasterController : MonoBehaviour {
 	/// Sets up the singleton, loads saved progress and hooks the regen timer to life loss.
 	/// </summary>
 	void Start () {
+		// Each load of the start scene brings another controller: the first one stays.
+		if (instance != null && instance != this) {
+			Destroy(this);
+			return;
+		}
 		Screen.orientation = ScreenOrientation.Portrait;
 		// Initialize the InApp Billing system
 		GoogleIAB.init( "YOUR_GOOGLE_PLAY_PUBLIC_KEY" );

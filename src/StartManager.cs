@@ -36,8 +36,8 @@ public class StartManager : MonoBehaviour {
 			break;
 		}
 
-		// Downloads at most once per app session, because UpdatedData lives on the persistent
-		// controller.
+		// Downloads until a fetch succeeds, then not again this app session, because UpdatedData
+		// lives on the persistent controller.
 		if (isConnectedToInternet && !MasterController.instance.UpdatedData) {
 			StartCoroutine("DownloadQuestions");		
 			updatePanel.SetActive(true);
@@ -74,6 +74,15 @@ public class StartManager : MonoBehaviour {
 		WWW www = new WWW ("http://questions.example/guess/get.php?1");
 		yield return www;
 		string data = www.text;
+		// A failed fetch keeps the stored questions, as offline.
+		if (www.error != null) {
+			updatePanel.SetActive(false);
+			if (!PlayerPrefs.HasKey("questions")) {
+				updaterFailed.SetActive(true);
+				yield break;
+			}
+			data = PlayerPrefs.GetString("questions");
+		}
 		string[] questionSeperator = new string[]{"\\1"};
 		// Records keep the backslash-0 field layout that QuestionManager reads.
 		QuestionManager.questions = data.Split(questionSeperator,System.StringSplitOptions.None);
@@ -81,9 +90,9 @@ public class StartManager : MonoBehaviour {
 		friendButton.SetActive(true);
 		playButton.SetActive(true);
 		PlayerPrefs.SetString("questions",data);
-		// Set only after a completed fetch, so leaving the scene mid-download lets the next start
-		// retry.
-		MasterController.instance.UpdatedData = true;
+		// Set only after a fetch that succeeded, so a failed one or leaving the scene mid-download lets
+		// the next start retry.
+		MasterController.instance.UpdatedData = www.error == null;
 	} 
 	void OnButtonFriendsClick () {
 	}

@@ -92,6 +92,13 @@ public static class Engine
 		foreach (MonoBehaviour behaviour in behaviours) Call(behaviour, "LateUpdate");
 		if (pendingLevel < 0) return false;
 		// The load ends every object not kept by DontDestroyOnLoad, with its invokes and coroutines.
+		foreach (GameObject go in GameObject.all) {
+			if (go.kept) continue;
+			foreach (Component component in go.components) {
+				Call(component, "OnDestroy");
+				component.destroyed = true;
+			}
+		}
 		GameObject.all.RemoveAll(delegate(GameObject go) { return !go.kept; });
 		invokes.RemoveAll(delegate(Invoke invoke) { return !GameObject.all.Contains(invoke.target.gameObject); });
 		coroutines.RemoveAll(delegate(KeyValuePair<MonoBehaviour, IEnumerator> routine) { return !GameObject.all.Contains(routine.Key.gameObject); });

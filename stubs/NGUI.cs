@@ -4,7 +4,17 @@ using UnityEngine;
 
 public class UILabel : MonoBehaviour
 {
-	public string text = "";
+	string shown = "";
+
+	// A destroyed label can't be changed: the engine refuses it.
+	public string text
+	{
+		get { return shown; }
+		set {
+			if (destroyed) throw new System.InvalidOperationException("The label " + gameObject.name + " has been destroyed");
+			shown = value;
+		}
+	}
 }
 
 public class UISprite : MonoBehaviour

@@ -10,6 +10,8 @@ namespace UnityEngine
 	public class Component
 	{
 		public GameObject gameObject;
+		// Set when the component is destroyed, by Destroy or by the load of another scene.
+		internal bool destroyed;
 
 		public Transform transform { get { return gameObject.transform; } }
 		public string name { get { return gameObject.name; } }
@@ -17,6 +19,13 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class
 		{
 			return gameObject.GetComponent<T>();
+		}
+
+		public static void Destroy(Component component)
+		{
+			Engine.Call(component, "OnDestroy");
+			component.destroyed = true;
+			component.gameObject.components.Remove(component);
 		}
 	}
 
@@ -302,6 +311,8 @@ namespace UnityEngine
 	public class WWW
 	{
 		public string text = "";
+		// Null when the GET succeeded, else why it failed.
+		public string error;
 
 		public WWW(string url)
 		{
@@ -310,6 +321,7 @@ namespace UnityEngine
 					text = client.GetStringAsync(url).Result;
 				}
 			} catch (System.Exception e) {
+				error = e.Message;
 				Debug.Log("WWW " + url + ": " + e.Message);
 			}
 		}

@@ -10,10 +10,11 @@ static class Game
 	// One stored question, so every draw is this one: the right answer is button2.
 	public const string Question = "Capital of Italy?\\0Paris\\0Rome\\0Madrid\\0Geography\\02\\0Rome has been the capital since 1871.";
 
-	// No objects, no saved prefs (a new working directory), no questions, offline; the given prefs are stored.
+	// No objects, no controller, no saved prefs (a new working directory), no questions, offline; the given prefs are stored.
 	public static void Fresh(params string[] prefs)
 	{
 		Engine.Reset();
+		MasterController.instance = null;
 		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
 		Environment.SetEnvironmentVariable("INTERNET_REACHABILITY", "NotReachable");
 		QuestionManager.questions = null;
@@ -23,9 +24,11 @@ static class Game
 		}
 	}
 
+	// A new run of the game: no controller yet.
 	public static string Launch()
 	{
 		Engine.Reset();
+		MasterController.instance = null;
 		Player.Launch();
 		return Player.Settle();
 	}

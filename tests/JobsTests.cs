@@ -54,6 +54,11 @@ public class JobsTests
 		// Back on the start screen nothing is fetched again, though the server is gone.
 		Assert.Equal(Menu, Game.Do("click PlayButton", "back"));
 		Assert.Equal(questions, PlayerPrefs.GetString("questions"));
+		// In the next run the fetch fails: the stored questions are kept and played, and a later start tries again.
+		Assert.Equal(Menu, Game.Launch());
+		Assert.Equal(questions, PlayerPrefs.GetString("questions"));
+		Assert.Equal(6, QuestionManager.questions.Length);
+		Assert.False(MasterController.instance.UpdatedData);
 	}
 
 	static bool Listening(int port)
@@ -105,14 +110,14 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void AQuestionCountsDownFifteenSecondsAndTheTimeoutFailsWithoutCostingALife()
+	public void AQuestionCountsDownFifteenSecondsAndTheTimeoutFailsAndCostsALife()
 	{
 		Game.LaunchStored();
 		Assert.Equal("GAME\n  category \"Geography\"\n  sublevel \"0/3\"\n  timeleft \"15\"\n  question \"Capital of Italy?\"\n"
 			+ "  button1 \"Paris\" [tap]\n  button2 \"Rome\" [tap]\n  button3 \"Madrid\" [tap]\n", Game.Do("click PlayButton", "click Button", "click Play"));
 		Assert.Contains("timeleft \"1\"", Game.Do("wait 14"));
 		Assert.StartsWith("FAILED", Game.Do("wait 1"));
-		Assert.Equal(10, MasterController.instance.Life);
+		Assert.Equal(9, MasterController.instance.Life);
 	}
 
 	[Fact]

@@ -94,10 +94,7 @@ public static class Engine
 		// The load ends every object not kept by DontDestroyOnLoad, with its invokes and coroutines.
 		foreach (GameObject go in GameObject.all) {
 			if (go.kept) continue;
-			foreach (Component component in go.components) {
-				Call(component, "OnDestroy");
-				component.destroyed = true;
-			}
+			foreach (Component component in go.components.ToArray()) Component.Destroy(component);
 		}
 		GameObject.all.RemoveAll(delegate(GameObject go) { return !go.kept; });
 		invokes.RemoveAll(delegate(Invoke invoke) { return !GameObject.all.Contains(invoke.target.gameObject); });

@@ -20,12 +20,12 @@ public class ContinueButton : MonoBehaviour
 		if(MasterController.instance.sublevel >= lb.GetSubLevelCount(MasterController.instance.CurrentLevel) - 1)
 		{
 			MasterController.instance.CurrentLevel++;
-			Application.LoadLevelAsync(3);
+			Application.LoadLevelAsync((int)SceneMap.ENDGAME);
 		}
 		else
 		{
 			MasterController.instance.sublevel++;
-			Application.LoadLevelAsync(2);
+			Application.LoadLevelAsync((int)SceneMap.GAME);
 		}
 	}
 }

@@ -25,6 +25,6 @@ public class EndGame : MonoBehaviour
 	
 	private void NextButtonClick()
 	{
-		Application.LoadLevelAsync(1);
+		Application.LoadLevelAsync((int)SceneMap.MAP);
 	}
 }

@@ -45,11 +45,11 @@ public class FailedGame : MonoBehaviour
 
 	private void RetryButtonClick()
 	{
-		Application.LoadLevelAsync(2);
+		Application.LoadLevelAsync((int)SceneMap.GAME);
 	}
 	
 	private void QuitButtonClick()
 	{
-		Application.LoadLevelAsync(1);
+		Application.LoadLevelAsync((int)SceneMap.MAP);
 	}
 }

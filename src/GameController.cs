@@ -59,7 +59,7 @@ public class GameController : MonoBehaviour
 		{
 			Debug.Log("LOST");
 			OKwindow = true;
-			Application.LoadLevelAsync(4);
+			Application.LoadLevelAsync((int)SceneMap.FAILED);
 			MasterController.instance.Life--;
 		}
 	}
@@ -80,7 +80,7 @@ public class GameController : MonoBehaviour
 		{
 			// As after a timeout, no further answer or countdown until the failed screen loads.
 			OKwindow = true;
-			Application.LoadLevelAsync(4);
+			Application.LoadLevelAsync((int)SceneMap.FAILED);
 			// decrease lives
 			MasterController.instance.Life--;
 		}

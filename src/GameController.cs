@@ -13,7 +13,7 @@ public class GameController : MonoBehaviour
 	public GameObject categorylabel;
 
 	public GameObject OKwindowobject;
-	private bool OKwindow = false;
+	private bool questionOver = false;
 
 	LevelBusiness lb = new LevelBusiness();
 
@@ -50,7 +50,7 @@ public class GameController : MonoBehaviour
 
 	void CallCountdown()
 	{
-		if(OKwindow == true)
+		if(questionOver == true)
 			return;
 		
 		timeleftbeforelose--;
@@ -58,7 +58,7 @@ public class GameController : MonoBehaviour
 		if(timeleftbeforelose < 1)
 		{
 			Debug.Log("LOST");
-			OKwindow = true;
+			questionOver = true;
 			Application.LoadLevelAsync((int)SceneMap.FAILED);
 			MasterController.instance.Life--;
 		}
@@ -66,20 +66,20 @@ public class GameController : MonoBehaviour
 
 	public void GiveAnswer(int answer)
 	{
-		if(OKwindow == true)
+		if(questionOver == true)
 			return;
 
 		int rightanswerid = myquestion.getRealAnswerID();
 
 		if(rightanswerid == answer)
 		{
-			OKwindow = true;
+			questionOver = true;
 			OKwindowobject.transform.localPosition = new Vector3(0f,0f,-50f);
 		}
 		else
 		{
 			// As after a timeout, no further answer or countdown until the failed screen loads.
-			OKwindow = true;
+			questionOver = true;
 			Application.LoadLevelAsync((int)SceneMap.FAILED);
 			// decrease lives
 			MasterController.instance.Life--;

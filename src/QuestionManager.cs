@@ -42,9 +42,9 @@ public class QuestionManager{
 			questionsleft = new List<string>(questions);			
 		}
 		System.Random RNG = new System.Random();			
-		int question = RNG.Next(questionsleft.Count);
-		currentquestion = questionsleft[question];
-		questionsleft.RemoveAt(question);			
+		int index = RNG.Next(questionsleft.Count);
+		currentquestion = questionsleft[index];
+		questionsleft.RemoveAt(index);			
 		return currentquestion;
 	}
 
@@ -68,9 +68,9 @@ public class QuestionManager{
 	/// A failed parse leaves 0 in the out value. Values 1 to 3 point at the answer fields.
 	/// </summary>
 	public int getRealAnswerID() {
-		int MyInt = -1;
-		int.TryParse(currentquestion.Split(stringseperator,System.StringSplitOptions.None)[(int)PART.REALANSWERID], out MyInt);
-		return MyInt;
+		int realAnswerId;
+		int.TryParse(currentquestion.Split(stringseperator,System.StringSplitOptions.None)[(int)PART.REALANSWERID], out realAnswerId);
+		return realAnswerId;
 	}
 
 	/// <summary>

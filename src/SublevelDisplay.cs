@@ -6,12 +6,12 @@ using UnityEngine;
 public class SublevelDisplay : MonoBehaviour {
 
 	private UILabel label;
-	private LevelBusiness level = new LevelBusiness();
+	private LevelBusiness lb = new LevelBusiness();
 	
 	void Start () {
 		label = transform.GetComponent<UILabel>(); 
 		// Set only once at start. LevelChange is not subscribed here.
-		label.text = ""+level.GetSubLevelCount(MasterController.instance.CurrentLevel)+"";
+		label.text = ""+lb.GetSubLevelCount(MasterController.instance.CurrentLevel)+"";
 	}
 	
 	
